@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds help data only. Locked is cleared from the component's context menu.
+/// </summary>
+public class CFX_InspectorHelp : MonoBehaviour
+{   
+    public bool Locked;
+    public string Title;
+
+    public string HelpText;
+    
+    public int MsgType;
+
+    [ContextMenu("Unlock editing")]
+    void Unlock()
+    {     
+        Locked = false;
+    }
+}
