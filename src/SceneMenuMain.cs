@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Advertisements;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using ArabicSupport;
@@ -81,7 +80,7 @@ public class SceneMenuMain : MonoBehaviour {
 		Helper.ShowBannerAd (false);
 
 		// platforms
-		if (AppConfig.Platform == AppConfig.PLATFORM_ANDROID) {
+		if (AppConfig.Platform == AppConfig.PF_ANDROID) {
 
 			if (AppConfig.GetDistributionPlatform().Equals("GooglePlay")) {
 				Log.Msg("Activate Google panel");
@@ -98,7 +97,7 @@ public class SceneMenuMain : MonoBehaviour {
 			}
 
 		}
-		else if(AppConfig.Platform == AppConfig.PLATFORM_IOS) {
+		else if(AppConfig.Platform == AppConfig.PF_IOS) {
 
 			Log.Msg ("Activate iOS panel");
 			m_panelIOS.gameObject.SetActive (true);
@@ -107,17 +106,17 @@ public class SceneMenuMain : MonoBehaviour {
 			m_Logo = m_ApeLogoIOS;
 
 		}
-		else if(AppConfig.Platform == AppConfig.PLATFORM_WEBPLAYER
-		        || AppConfig.Platform == AppConfig.PLATFORM_STANDALONE) {
+		else if(AppConfig.Platform == AppConfig.PF_WEB
+		        || AppConfig.Platform == AppConfig.PF_STANDALONE) {
 
 			Log.Msg ("Activate Generic panel");
 			m_panelIOS.gameObject.SetActive (true);
-			m_butExit.gameObject.SetActive (AppConfig.Platform == AppConfig.PLATFORM_STANDALONE);
+			m_butExit.gameObject.SetActive (AppConfig.Platform == AppConfig.PF_STANDALONE);
 			m_butBuy.gameObject.SetActive (false);
 		}
 
 		Helper.SetObjectVisible (m_panelMyAds, false);
-		m_bUseChildLock = (AppConfig.Platform == AppConfig.PLATFORM_IOS || AppConfig.IsDevVersion ());
+		m_bUseChildLock = (AppConfig.Platform == AppConfig.PF_IOS || AppConfig.IsDevVersion ());
 	}
 
 	#if !UNITY_WEBPLAYER
@@ -309,7 +308,7 @@ public class SceneMenuMain : MonoBehaviour {
 		
 		Log.Msg ("OpenBuyLink");
 		HideChildLockDialog ();
-		if (AppConfig.Platform == AppConfig.PLATFORM_ANDROID) {
+		if (AppConfig.Platform == AppConfig.PF_ANDROID) {
 
 			if (AppConfig.GetDistributionPlatform().Equals("GooglePlay")) {
 				Application.OpenURL (AppConfig.GetStoreLinkForApp(AppConfig.GetPackageNameFull()));
@@ -319,7 +318,7 @@ public class SceneMenuMain : MonoBehaviour {
 			}
 		}
 		// iOS wants short name
-		else if (AppConfig.Platform == AppConfig.PLATFORM_IOS) {
+		else if (AppConfig.Platform == AppConfig.PF_IOS) {
 			string appname = "mathswithchimpyprimaryschoolarithmetic";
 			Log.Msg ("iOS app name: " + appname);
 			Application.OpenURL (AppConfig.GetStoreLinkForApp(appname));
@@ -331,7 +330,7 @@ public class SceneMenuMain : MonoBehaviour {
 		
 		Log.Msg ("OpenRateLink");
 		
-		if (AppConfig.Platform == AppConfig.PLATFORM_IOS) {
+		if (AppConfig.Platform == AppConfig.PF_IOS) {
 			
 			string appname = string.Empty;
 			if(AppConfig.IsLiteVersion()) {
@@ -360,7 +359,7 @@ public class SceneMenuMain : MonoBehaviour {
 			return;
 		}
 
-		if (AppConfig.Platform == AppConfig.PLATFORM_ANDROID) {
+		if (AppConfig.Platform == AppConfig.PF_ANDROID) {
 
 			string email = string.Empty;			
 			string subject = AndroidStringsReader.GetString("share_subject", true);
@@ -429,7 +428,7 @@ public class SceneMenuMain : MonoBehaviour {
 			Helper.SetObjectVisible(m_imageMyAd.gameObject, false);
 		}
 
-		if (!AppConfig.IsFullVersion() && AppConfig.Platform == AppConfig.PLATFORM_ANDROID )
+		if (!AppConfig.IsFullVersion() && AppConfig.Platform == AppConfig.PF_ANDROID )
 		{
 			m_fTimeUsed += Time.deltaTime;
 
