@@ -445,10 +445,8 @@ public static class AppConfig
 		}
 		else if (Platform == AppConfig.PF_IOS)
 		{
-			// The iOS link uses the argument as given, not the fallback package name, so a null
-			// argument yields a link ending in a slash.
 			sResult = String.Format("http://appstore.com/daltetecllp/{0}",
-									sPackageNameIn);
+									sPackageName);
 		}
 		return (sResult);
 	}
@@ -470,9 +468,7 @@ public static class AppConfig
 		}
 		else if (Platform == AppConfig.PF_IOS)
 		{
-			// The iOS share link is returned with its "{0}" placeholder unfilled; callers must
-			// format it themselves.
-			sResult = "http://appstore.com/daltetecllp/{0}";
+			sResult = string.Format(SHARE_APP_LINK_IOS_FORMAT, GetPackageName());
 		}
 
 		return (sResult);
@@ -504,9 +500,8 @@ public static class AppConfig
 		}
 		else if (Platform == AppConfig.PF_WP8)
 		{
-			// WP8 gets the iOS ad unit IDs rather than the WP_AD_UNIT_ID constants.
-			result[0] = IOS_AD_UNIT_ID;
-			result[1] = IOS_AD_UNIT_ID_INTERSTITIAL;
+			result[0] = WP_AD_UNIT_ID;
+			result[1] = WP_AD_UNIT_ID_INTERSTITIAL;
 		}
 		else
 		{

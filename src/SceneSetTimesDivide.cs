@@ -66,9 +66,7 @@ public class SceneSetTimesDivide : MonoBehaviour {
 
 			// Set button params & init state
 			PrefToggleButton button = gameButton.gameObject.GetComponent<PrefToggleButton>();
-			// Every button starts selected no matter what was stored, so leaving the scene
-			// rewrites the list as all buttons.
-			button.SetState(EToggleState.EToggle_Selected);
+			button.SetState(m_listSelection.Contains(i+1) ? EToggleState.EToggle_Selected : EToggleState.EToggle_Unselected);
 			button.m_spriteOn = m_spriteOn;
 			button.m_spriteOff = m_spriteOff;
 			button.m_audioSource = gameObject.GetComponent<AudioSource>();

@@ -165,13 +165,8 @@ public class SceneSetTimesDivide_iOS : MonoBehaviour {
 
 	void OnApplicationPause(bool pauseStatus)
 	{
-		// The settings are saved before the selection is read back from the buttons, so this save
-		// misses the current page's edits.
 		if (pauseStatus)
 		{
-			// Save game params
-			AppSettings.Save();
-
 			// update selection
 			UpdateSelectionArray();
 			// Sanity check
@@ -179,6 +174,9 @@ public class SceneSetTimesDivide_iOS : MonoBehaviour {
 			{
 				m_listSelection.Add(1);
 			}
+
+			// Save game params
+			AppSettings.Save();
 		}
 	}
 	

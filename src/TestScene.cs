@@ -25,6 +25,11 @@ public class TestScene : MonoBehaviour {
 	{
 		m_Text.text = "Child Lock - Waiting for result...";
 		Helper.SetObjectVisible(m_goChildLockDlg, true);
+
+		PrefChildLock childLock = m_goChildLockDlg.GetComponent<PrefChildLock>();
+		childLock.SetMessageReceiverChildLockContinue(gameObject, "OnChildLockContinue");
+		childLock.SetMessageReceiverChildLockFailed(gameObject, "OnChildLockFailed");
+		childLock.SetMessageReceiverChildLockClose(gameObject, "OnChildLockFailed");
 	}
 
 	public void OnChildLockContinue()
