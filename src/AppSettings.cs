@@ -46,9 +46,9 @@ public static class AppSettings {
 	public static int times_divide_upper_limit = 10;
 
 	// 1 selected, 0 not: plus, minus, times, divide
-	public static int[] arrOperationSelection = new int[4];
-	public static List<int> arrTimesTablesSelection = new List<int>();
-	public static List<int> arrDivideTablesSelection = new List<int>();
+	public static int[] arrOperationSelection;
+	public static List<int> arrTimesTablesSelection;
+	public static List<int> arrDivideTablesSelection;
 
 	public static bool operation_minus_locked;
 	public static bool operation_divide_locked;
@@ -63,6 +63,11 @@ public static class AppSettings {
 	public static bool unlock_scene_return_to_mainmenu = true;
 	// Seconds each house ad is shown
 	public static float ad_display_time = 5f;
+
+	static AppSettings()
+	{
+		Reset();
+	}
 
 	public static string GetBackground()
 	{
