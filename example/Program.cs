@@ -29,6 +29,7 @@ public static class Program
 		new Thread(ReadInput) { IsBackground = true }.Start();
 
 		GameObject shownRoot = null;
+		bool bNewScene = false;
 		int iLabelsShown = 0;
 		double dLastFrame = s_clock.Elapsed.TotalSeconds;
 		while (!Application.quitRequested)
@@ -37,18 +38,6 @@ public static class Program
 			PlayerLoop.Frame((float)(dNow - dLastFrame));
 			dLastFrame = dNow;
 
-			if (shownRoot != Scenes.root)
-			{
-				// A new scene is shown and takes commands after its first frame, once Start has run
-				shownRoot = Scenes.root;
-				s_bShowPending = true;
-				continue;
-			}
-			if (s_bShowPending)
-			{
-				s_bShowPending = false;
-				Show();
-			}
 			for (; iLabelsShown < GUI.labelsDrawn.Count; iLabelsShown++)
 			{
 				if (iLabelsShown == 0 || GUI.labelsDrawn[iLabelsShown] != GUI.labelsDrawn[iLabelsShown - 1])
@@ -56,22 +45,42 @@ public static class Program
 					Console.WriteLine("[label] " + GUI.labelsDrawn[iLabelsShown]);
 				}
 			}
-
-			if (dNow >= s_dBusyUntil)
+			if (shownRoot != Scenes.root)
+			{
+				// A new scene is shown and takes commands after its first frame, once Start has run
+				shownRoot = Scenes.root;
+				bNewScene = true;
+				s_bShowPending = false;
+				continue;
+			}
+			if (bNewScene)
+			{
+				bNewScene = false;
+				Show();
+			}
+			if (dNow < s_dBusyUntil)
+			{
+			}
+			else if (s_heldButton != null)
 			{
 				ReleaseHeldButton();
-				if (s_commands.IsCompleted)
+			}
+			else if (s_bShowPending)
+			{
+				s_bShowPending = false;
+				Show();
+			}
+			else if (s_commands.IsCompleted)
+			{
+				break;
+			}
+			else if (s_commands.TryTake(out string sCommand))
+			{
+				if (sCommand == "quit")
 				{
 					break;
 				}
-				if (s_commands.TryTake(out string sCommand))
-				{
-					if (sCommand == "quit")
-					{
-						break;
-					}
-					Run(sCommand.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries), dNow);
-				}
+				Run(sCommand.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries), dNow);
 			}
 			Thread.Sleep(15);
 		}
@@ -108,7 +117,7 @@ public static class Program
 		{
 			case "wait":
 				s_dBusyUntil = dNow + fSeconds;
-				return;
+				break;
 			case "back":
 				Input.PressKey(KeyCode.Escape);
 				break;
@@ -129,7 +138,7 @@ public static class Program
 				s_heldButton = Scenes.root.GetComponentsInChildren<PrefTimedButton>()[words.Length > 2 ? int.Parse(words[2]) - 1 : 0];
 				s_heldButton.OnPointerDown(new PointerEventData());
 				s_dBusyUntil = dNow + fSeconds;
-				return;
+				break;
 			default:
 				MethodInfo method = Scenes.script.GetType().GetMethod(words[0], BindingFlags.Public | BindingFlags.Instance);
 				if (method == null)
@@ -151,14 +160,10 @@ public static class Program
 	/// <summary>The event system sends the release only to a button that is still active.</summary>
 	static void ReleaseHeldButton()
 	{
-		if (s_heldButton != null)
+		if (s_heldButton.isActiveAndEnabled)
 		{
-			if (s_heldButton.isActiveAndEnabled)
-			{
-				s_heldButton.OnPointerUp(new PointerEventData());
-			}
-			s_heldButton = null;
-			s_bShowPending = true;
+			s_heldButton.OnPointerUp(new PointerEventData());
 		}
+		s_heldButton = null;
 	}
 }
