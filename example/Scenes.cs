@@ -210,13 +210,13 @@ public static class Scenes
 					}
 				}
 				go.AddComponent<Image>();
-				return PlayerLoop.MakeAsset(go);
+				return Asset(go);
 			case "m_PrefabButton":
 				go.AddComponent<Image>();
 				go.AddComponent<Button>();
 				go.AddComponent<PrefToggleButton>();
 				Label(go);
-				return PlayerLoop.MakeAsset(go);
+				return Asset(go);
 			case "m_sliderBar":
 				go.AddComponent<Slider>();
 				return go;
@@ -272,6 +272,13 @@ public static class Scenes
 			Child(sName + "_timeout", go.transform).AddComponent<Image>();
 		}
 		return go;
+	}
+
+	/// <summary>A prefab lies outside the scene's objects.</summary>
+	static GameObject Asset(GameObject go)
+	{
+		go.transform.SetParent(null);
+		return PlayerLoop.MakeAsset(go);
 	}
 
 	static Button TimedButton(string sName, Transform parent)

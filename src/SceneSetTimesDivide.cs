@@ -123,12 +123,6 @@ public class SceneSetTimesDivide : MonoBehaviour {
 		// Process hardware back button press
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
-			// Sanity check
-			if (m_listSelection.Count == 0)
-			{
-				m_listSelection.Add(1);
-			}
-			
 			LeaveScene();
 		}
 	}
@@ -136,6 +130,12 @@ public class SceneSetTimesDivide : MonoBehaviour {
 	private void LeaveScene()
 	{
 		UpdateSelectionArray();
+
+		// Sanity check
+		if (m_listSelection.Count == 0)
+		{
+			m_listSelection.Add(1);
+		}
 		
 		AppSettings.Save();
 
