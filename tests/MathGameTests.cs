@@ -155,7 +155,7 @@ public class MathGameTests : GameTest
 
 		Frames(1.5f);
 		Assert.False(game.m_goPanelQuestionResult.activeSelf);
-		Assert.Equal(new Color32(190, 32, 38, 255), (Color32)game.m_imageSliderBarFill.color);
+		Assert.Equal((Color)new Color32(190, 32, 38, 255), game.m_imageSliderBarFill.color);
 		Frames(0.6f);
 
 		Assert.True(game.m_goIncorrectAnswer.activeSelf);

@@ -15,12 +15,14 @@ public class StartTests : GameTest
 		AppConfig.ADMOB_COPPA_ON = true;
 	}
 
+	/// <summary>Frames at half of real time, so that a download on this machine beats the
+	/// five-second timeout.</summary>
 	static float RunUntilStartup(float fDeltaTime)
 	{
 		float fTime = 0.02f;
 		while (PlayerLoop.activeScene == Scenes.FIRST_SCENE && fTime < 30f)
 		{
-			System.Threading.Thread.Sleep(5);
+			System.Threading.Thread.Sleep((int)(fDeltaTime * 500));
 			PlayerLoop.Frame(fDeltaTime);
 			fTime += fDeltaTime;
 		}

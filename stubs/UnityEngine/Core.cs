@@ -278,11 +278,6 @@ namespace UnityEngine
 		{
 			return m_gameObject.GetComponentsInChildren<T>();
 		}
-
-		public void SendMessage(string sMethodName, object value = null)
-		{
-			m_gameObject.SendMessage(sMethodName, value);
-		}
 	}
 
 	public class Behaviour : Component

@@ -21,7 +21,7 @@ namespace UnityEngine
 
 		public static string activeScene { get; private set; }
 
-		public static int frameCount { get; private set; }
+		internal static int frameCount;
 
 		/// <summary>Runs one frame of the given length in seconds.</summary>
 		public static void Frame(float fDeltaTime)
@@ -111,7 +111,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Every active script of the scene, in creation order.</summary>
-		public static List<MonoBehaviour> Running()
+		static List<MonoBehaviour> Running()
 		{
 			List<MonoBehaviour> list = new List<MonoBehaviour>();
 			foreach (GameObject go in s_listObjects.ToArray())

@@ -7,7 +7,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.Text;
 using System.Text.Json;
 using System.Threading.Tasks;
 
@@ -18,7 +17,7 @@ namespace UnityEngine
 		/// <summary>The frame time that the host gives to PlayerLoop.Frame.</summary>
 		public static float deltaTime { get; internal set; }
 
-		public static float time { get; internal set; }
+		internal static float time;
 	}
 
 	public static class Input
@@ -114,12 +113,12 @@ namespace UnityEngine
 			{
 				result = new TextAsset { bytes = bytes };
 			}
-			else if (typeof(T) == typeof(Sprite) || typeof(T) == typeof(Texture2D))
+			else if (typeof(T) == typeof(Sprite))
 			{
 				Texture2D tex = new Texture2D(1, 1, TextureFormat.RGB24, false);
 				if (tex.LoadImage(bytes))
 				{
-					result = typeof(T) == typeof(Texture2D) ? tex : Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+					result = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
 				}
 			}
 			if (result != null)
@@ -156,19 +155,9 @@ namespace UnityEngine
 			}
 		}
 
-		public static bool HasKey(string key)
-		{
-			return Values.ContainsKey(key);
-		}
-
 		public static int GetInt(string key, int defaultValue = 0)
 		{
 			return Values.TryGetValue(key, out string s) && int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out int v) ? v : defaultValue;
-		}
-
-		public static float GetFloat(string key, float defaultValue = 0f)
-		{
-			return Values.TryGetValue(key, out string s) && float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : defaultValue;
 		}
 
 		public static string GetString(string key, string defaultValue = "")
@@ -177,11 +166,6 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value)
-		{
-			Values[key] = value.ToString(CultureInfo.InvariantCulture);
-		}
-
-		public static void SetFloat(string key, float value)
 		{
 			Values[key] = value.ToString(CultureInfo.InvariantCulture);
 		}
@@ -249,8 +233,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public byte[] bytes;
-
-		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 	}
 
 	public class Texture : Object
@@ -284,11 +266,9 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
-
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return new Sprite { texture = texture, name = texture.name };
+			return new Sprite { name = texture.name };
 		}
 	}
 

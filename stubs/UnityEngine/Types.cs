@@ -1,7 +1,5 @@
 // Stand-in for the game engine's value types (vectors, colours, rectangles) and enums that the
 // game's scripts use. Plain C#, not the engine.
-using System;
-
 namespace UnityEngine
 {
 	public struct Vector2
@@ -46,11 +44,6 @@ namespace UnityEngine
 		public static Vector3 operator +(Vector3 a, Vector3 b)
 		{
 			return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-		}
-
-		public override string ToString()
-		{
-			return string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z);
 		}
 	}
 
@@ -110,26 +103,10 @@ namespace UnityEngine
 			this.b = b;
 			this.a = a;
 		}
-
-		public static implicit operator Color32(Color c)
-		{
-			return new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
-		}
-
-		static byte ToByte(float f)
-		{
-			return (byte)Math.Round(Math.Clamp(f, 0f, 1f) * 255f);
-		}
-
-		public override string ToString()
-		{
-			return string.Format("RGBA({0}, {1}, {2}, {3})", r, g, b, a);
-		}
 	}
 
 	public enum KeyCode
 	{
-		None,
 		Escape
 	}
 
@@ -140,7 +117,6 @@ namespace UnityEngine
 
 	public enum FilterMode
 	{
-		Point,
 		Bilinear
 	}
 
