@@ -277,8 +277,9 @@ public static class Scenes
 	/// <summary>A prefab lies outside the scene's objects.</summary>
 	static GameObject Asset(GameObject go)
 	{
+		PlayerLoop.MakeAsset(go);
 		go.transform.SetParent(null);
-		return PlayerLoop.MakeAsset(go);
+		return go;
 	}
 
 	static Button TimedButton(string sName, Transform parent)
