@@ -68,7 +68,6 @@ namespace UnityEngine
 					RemapFields(c, map);
 				}
 			}
-			goCopy.activeSelf = false;
 			goCopy.SetActive(goOriginal.activeSelf);
 			return (T)map[original];
 		}
