@@ -96,12 +96,12 @@ namespace UnityEngine
 	public static class Resources
 	{
 		/// <summary>The game's Resources folder, copied beside the build output.</summary>
-		public static string folder = Path.Combine(AppContext.BaseDirectory, "Resources");
+		static readonly string s_folder = Path.Combine(AppContext.BaseDirectory, "Resources");
 
 		/// <summary>Reads the file at path with any ending; null when there is none.</summary>
 		public static T Load<T>(string path) where T : Object
 		{
-			string sDir = Path.Combine(folder, Path.GetDirectoryName(path));
+			string sDir = Path.Combine(s_folder, Path.GetDirectoryName(path));
 			string sFile = Directory.Exists(sDir) ? Directory.GetFiles(sDir, Path.GetFileName(path) + ".*").OrderBy(f => f).FirstOrDefault() : null;
 			if (sFile == null)
 			{
