@@ -54,11 +54,11 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Copies a whole object with its components and children; references inside the
+		/// <summary>Copies a whole game object with its components and children; references inside the
 		/// copy point into the copy.</summary>
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			GameObject goOriginal = (original as GameObject) ?? (original as Component).gameObject;
+			GameObject goOriginal = original as GameObject;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject goCopy = CloneHierarchy(goOriginal, null, map);
 			foreach (Object copy in map.Values)
