@@ -92,7 +92,7 @@ public class MathExerciseGen
 
         if (iSize > arrListIn.Count)
         {
-            // Each cycle appends the list to itself, doubling it. With 10 items and iSize 25 this
+            // Each cycle appends a copy of the list to itself, doubling it. With 10 items and iSize 25 this
             // gives 1 + 1 = 2 cycles, so 10 → 20 → 40, and 15 rows are then removed from the
             // front.
             int iAddCycles = (iSize / arrListIn.Count) - 1;     //subtract 1 since we already have 1 times the list
@@ -104,7 +104,7 @@ public class MathExerciseGen
 
             for (int x = 0; x < iAddCycles; x++)
             {
-                arrListOut.AddRange(arrListOut);
+                arrListOut.AddRange(arrListOut.Select(q => new MathQuestion(q.m_arrString[0], q.m_arrString[2], q.m_arrString[1], q.m_arrString[4])).ToList());
             }
         }
 

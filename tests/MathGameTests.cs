@@ -147,6 +147,29 @@ public class MathGameTests : GameTest
 	}
 
 	[Fact]
+	public void EachRepeatOfAQuestionKeepsItsOwnAnswerInTheReport()
+	{
+		AppSettings.questions_per_test = 20;
+		AppSettings.arrOperationSelection = new[] { 0, 0, 1, 0 };
+		SceneMathGame game = Load<SceneMathGame>("MathGame");
+
+		// Table 1 has ten questions, each asked twice; x is the answer in either format.
+		HashSet<string> seen = new HashSet<string>();
+		while (!game.m_goPanelFinished.activeSelf)
+		{
+			string sAnswer = RightAnswer(game);
+			Type(game, seen.Add(sAnswer) ? sAnswer : sAnswer + "0");
+			game.OnQuestionButton();
+			game.OnPanelQuestionResult();
+		}
+
+		Assert.Contains("m_arrFinishedLabels_0: 50%\nm_arrFinishedLabels_1: 10 / 20", Shown());
+		List<ReportGridItem> rows = Enumerable.Range(0, 20).Select(i => game.m_gridReport.transform.GetChild(i).GetComponent<ReportGridItem>()).ToList();
+		Assert.Equal(10, rows.Count(r => r.m_imageBackground.color.Equals((Color)new Color32(51, 160, 72, 255))));
+		Assert.Equal(10, rows.Count(r => r.m_imageCorrectAnswerA.gameObject.activeSelf || r.m_imageCorrectAnswerC.gameObject.activeSelf));
+	}
+
+	[Fact]
 	public void ATimedOutQuestionCountsAsWrongWithNoAnswer()
 	{
 		AppSettings.time_per_question = 2;
