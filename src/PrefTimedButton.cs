@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 
 /// <summary>
 /// A press must be held past m_fTimeToPress on this button to continue; releasing or leaving it
-/// counts as failure.
+/// before then counts as failure.
 /// </summary>
 public class PrefTimedButton : MonoBehaviour, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler
 {
@@ -69,12 +69,16 @@ public class PrefTimedButton : MonoBehaviour, IPointerExitHandler, IPointerDownH
     }
 
     /// <summary>
-    /// Every release reports failure, including one after the continue message was sent.
+    /// A release reports failure only while the press is held, so not after the continue message
+    /// or after a must-fail press.
     /// </summary>
     public void OnPointerUp(PointerEventData eventData)
     {
-        Reset();
-        m_goForMessageFailed.SendMessage(m_sReceiverFunctionFailed);
+        if(m_bPoniterDown)
+        {
+            Reset();
+            m_goForMessageFailed.SendMessage(m_sReceiverFunctionFailed);
+        }
     }
 
     public void OnPointerExit(PointerEventData eventData)

@@ -329,6 +329,7 @@ public class SceneMenuMain : MonoBehaviour {
 	public void OpenRateLink() {
 		
 		Log.Msg ("OpenRateLink");
+		HideChildLockDialog ();
 		
 		if (AppConfig.Platform == AppConfig.PF_IOS) {
 			
@@ -353,6 +354,7 @@ public class SceneMenuMain : MonoBehaviour {
 	public void OpenShareLink() {
 		
 		Log.Msg ("OpenShareLink");
+		HideChildLockDialog ();
 		
 		if (AppConfig.bUnityEditor) {
 			Log.Msg ("Cannot open the email client to share the app in the Unity editor");

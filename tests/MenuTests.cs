@@ -92,7 +92,9 @@ public class MenuTests : GameTest
 		test.OnExitClicked();
 		Assert.Equal("Child Lock - Waiting for result...", test.m_Text.text);
 
-		Hold(test.m_goChildLockDlg.GetComponentInChildren<PrefTimedButton>(), 3.1f);
+		PrefTimedButton button = test.m_goChildLockDlg.GetComponentInChildren<PrefTimedButton>();
+		Hold(button, 3.1f);
+		button.OnPointerUp(null);
 
 		Assert.Equal("Child Lock - Can Continue", test.m_Text.text);
 		Assert.False(test.m_goChildLockDlg.activeSelf);
