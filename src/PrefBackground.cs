@@ -20,10 +20,15 @@ public class PrefBackground : MonoBehaviour
             GetComponent<UnityEngine.UI.RawImage>().texture = null;
         }
 
-        // A null or empty argument makes the stored background setting replace sBackgroud.
+        // A null or empty argument makes the stored background setting replace sBackgroud;
+        // any other name replaces it as given.
         if(string.IsNullOrEmpty(sBG))
         {
             sBackgroud = AppSettings.GetBackground();
+        }
+        else
+        {
+            sBackgroud = sBG;
         }
         Helper.LoadBackgroundImage(sBackgroud, GetComponent<UnityEngine.UI.RawImage>());
     }

@@ -142,6 +142,8 @@ public class SettingsTests : GameTest
 		general.OnButtonResetClick();
 
 		Assert.Equal("bg_jungle", general.m_Background.sBackgroud);
+		general.m_Background.ReloadBackgroundImage("bg_space");
+		Assert.Equal("bg_space", general.m_Background.sBackgroud);
 		Restart();
 		Assert.Equal((0, 10, 0), (AppSettings.background_index, AppSettings.questions_per_test, AppSettings.time_per_question));
 	}
