@@ -109,7 +109,7 @@ public class SceneSetMain : MonoBehaviour {
 		if (pauseStatus)
 		{
 			// Save game params
-			AppSettings.Save();
+			SaveOperationSelection();
 		}
 	}
 

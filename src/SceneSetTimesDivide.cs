@@ -112,6 +112,14 @@ public class SceneSetTimesDivide : MonoBehaviour {
 	{
 		if (pauseStatus)
 		{
+			// update selection
+			UpdateSelectionArray();
+			// Sanity check
+			if (m_listSelection.Count == 0)
+			{
+				m_listSelection.Add(1);
+			}
+
 			// Save game params
 			AppSettings.Save();
 		}

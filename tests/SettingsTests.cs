@@ -277,7 +277,7 @@ public class SettingsTests : GameTest
 	}
 
 	[Fact]
-	public void OneGridTablesStartFromTheSavedSelectionAndSaveOnExit()
+	public void OneGridTablesStartFromTheSavedSelectionAndSaveOnExitAndOnPause()
 	{
 		AppSettings.arrTimesTablesSelection = new List<int> { 3, 5 };
 		SceneSetTimesDivide tables = Load<SceneSetTimesDivide>("SettingsTimes");
@@ -290,6 +290,12 @@ public class SettingsTests : GameTest
 		Assert.Equal("SettingsMain1", PlayerLoop.activeScene);
 		Restart();
 		Assert.Equal(new[] { 1, 3, 5 }, AppSettings.arrTimesTablesSelection);
+
+		Load<SceneSetTimesDivide>("SettingsTimes");
+		TableButtons()[1].OnClick();
+		PlayerLoop.Pause(true);
+		Restart();
+		Assert.Equal(new[] { 1, 2, 3, 5 }, AppSettings.arrTimesTablesSelection);
 	}
 
 	[Fact]
