@@ -38,14 +38,15 @@ public class AndroidStringsReader
 	{
 		Log.Msg("System language code: "+systemLangCode);
 
-		// Loads only once. A failed load leaves LOADED false, so the next call tries again with
-		// fresh lists.
+		// Loads only once. A failed load leaves LOADED false and returns, so the next call tries
+		// again with fresh lists.
 		if(!LOADED)
 		{
 			LanguageGrid = new List<List<string>>();
 			LanguageCodes = new List<string>();
 
-			FillGrid(BASE_PATH+"maths_languages");
+			if(!FillGrid(BASE_PATH+"maths_languages"))
+				return;
 			GetLanguageCodes();
 
 			string langs_string = string.Empty;
@@ -87,8 +88,8 @@ public class AndroidStringsReader
 				Log.Msg("Custom language with code '"+pLangCode+"' is found. Custom language will be used.");
 		}
 
-		// Follows the requested code, even when column 1 is used because that code was not found.
-		IsRight2Left = IsRTL(LANGUAGE_CODE);
+		// Follows the column used, which is column 1 when the requested code was not found.
+		IsRight2Left = IsRTL(LanguageGrid[0][LANGUAGE_INDEX]);
 	}
 
 	public static string GetSelectedLanguageCode(){
@@ -97,6 +98,8 @@ public class AndroidStringsReader
 
 	public static void SetNextLanguage()
 	{
+		if(!LOADED)
+			return;
 		LANGUAGE_INDEX++;
 
 		// Wraps past the last column: with header [key, en, ru, ar], Count is 4, so index 3 steps
@@ -147,6 +150,9 @@ public class AndroidStringsReader
 			{
 				while (reader.ReadRow(langauges))
 				{
+					// A blank line reads as a row with no columns and is not stored.
+					if (langauges.Count == 0)
+						continue;
 					DataGrid.Add(langauges);
 					
 					// Each row needs its own list; DataGrid keeps the reference, so reusing one
