@@ -101,6 +101,7 @@ public class PreStartup : MonoBehaviour
 
                 InitAdNetwork(listDataRead);
             }
+            www.Dispose();
         }
 
         m_bWWWFinished = true;
