@@ -43,7 +43,7 @@ public class PreStartup : MonoBehaviour
         //make minumum display time
         if (m_bWWWFinished && m_fTimePassed > 2.0f)
         {
-            Helper.LoadScene("Startup");
+            Helper.LoadScene(AppConfig.SCENE_STARTUP);
 
         }
     }

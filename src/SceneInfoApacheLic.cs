@@ -28,13 +28,13 @@ public class SceneInfoApacheLic : MonoBehaviour
         // same as the exit button.
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            Helper.LoadScene("Information");
+            Helper.LoadScene(AppConfig.SCENE_INFO);
         }
     }
 
     public void OnExitClick()
     {
-        Helper.LoadScene("Information");
+        Helper.LoadScene(AppConfig.SCENE_INFO);
     }
 
 

@@ -681,11 +681,11 @@ public class SceneMathGame : MonoBehaviour
 		// settings scene.
 		if(bRetry == false)
 		{
-			Helper.LoadScene("SettingsMain1");
+			Helper.LoadScene(AppConfig.SCENE_SET_MAIN);
 		}
 		else
 		{
-			Helper.LoadScene("MathGame");
+			Helper.LoadScene(AppConfig.SCENE_MATH_GAME);
 		}
 	}
 	//-------------------------------------------------------------------------------------------------------------

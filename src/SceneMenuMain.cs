@@ -193,7 +193,7 @@ public class SceneMenuMain : MonoBehaviour {
 
 	public void OnButtonPlayClick() {
 		Log.Msg("OnButtonPlayClick");
-		Helper.LoadScene("SettingsMain1");
+		Helper.LoadScene(AppConfig.SCENE_SET_MAIN);
 	}
 
 
@@ -238,7 +238,7 @@ public class SceneMenuMain : MonoBehaviour {
 		if (m_bUseChildLock) {
 			ShowChildLockDialogLT(gameObject, "OpenAppInfo", "HideChildLockDialog", "HideChildLockDialog");
 		} else {
-			Helper.LoadScene ("Information");
+			Helper.LoadScene (AppConfig.SCENE_INFO);
 		}
 	}
 
@@ -276,7 +276,7 @@ public class SceneMenuMain : MonoBehaviour {
 	// load the unlock scene
 	public void OnButtonLoadUnlockScene() {
         AppSettings.unlock_scene_return_to_mainmenu = true;
-        Helper.LoadScene("MenuUnlock");
+        Helper.LoadScene(AppConfig.SCENE_MENU_UNLOCK);
 	}
 
 
@@ -293,7 +293,7 @@ public class SceneMenuMain : MonoBehaviour {
 	public void OpenAppInfo() {
 		Log.Msg ("OpenAppInfo");
 		HideChildLockDialog ();
-		Helper.LoadScene ("Information");
+		Helper.LoadScene (AppConfig.SCENE_INFO);
 	}
 	// open my apps
 	public void OpenMoreAppsLink() {

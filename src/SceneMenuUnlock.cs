@@ -70,7 +70,7 @@ public class SceneMenuUnlock : MonoBehaviour {
 	
 	public void OnExitClick() {
 		// Returns to whichever screen opened this one; the main menu sets the flag before loading.
-		Helper.LoadScene(AppSettings.unlock_scene_return_to_mainmenu ? "MenuMain" : "SettingsMain1");
+		Helper.LoadScene(AppSettings.unlock_scene_return_to_mainmenu ? AppConfig.SCENE_MENU_MAIN : AppConfig.SCENE_SET_MAIN);
 	}
 
     public void OnUnlockMinusClick()

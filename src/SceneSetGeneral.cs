@@ -61,7 +61,7 @@ public class SceneSetGeneral : MonoBehaviour {
 		// Escape is mapped to Back Key
 		if (Input.GetKeyDown (KeyCode.Escape)) {
 			AppSettings.Save();
-			Helper.LoadScene("SettingsMain1");
+			Helper.LoadScene(AppConfig.SCENE_SET_MAIN);
 
 		}
 	}
@@ -223,7 +223,7 @@ public class SceneSetGeneral : MonoBehaviour {
 	}
 	
 	public void OnExitClick() {
-		Helper.LoadScene ("SettingsMain1");
+		Helper.LoadScene (AppConfig.SCENE_SET_MAIN);
 
 	}
 

@@ -100,7 +100,7 @@ public class SceneSetMain : MonoBehaviour {
 		{
 			// Save before leaving, or toggle changes made on this screen are lost.
 			SaveOperationSelection();
-			Helper.LoadScene("MenuMain");
+			Helper.LoadScene(AppConfig.SCENE_MENU_MAIN);
 		}
 	}
 
@@ -147,14 +147,14 @@ public class SceneSetMain : MonoBehaviour {
 	{
 		SaveOperationSelection();
 		Log.Msg("OnButtonSetPlusClick");
-		Helper.LoadScene("SettingsPlus");
+		Helper.LoadScene(AppConfig.SCENE_SET_PLUS);
 	}
 
 	public void OnButtonSetMinusClick()
 	{
 		SaveOperationSelection();
 		Log.Msg("OnButtonSetMinusClick");
-		Helper.LoadScene("SettingsMinus");
+		Helper.LoadScene(AppConfig.SCENE_SET_MINUS);
 	}
 
 	public void OnButtonSetTimesClick()
@@ -162,7 +162,7 @@ public class SceneSetMain : MonoBehaviour {
 		SaveOperationSelection();
 		Log.Msg("OnButtonSetTimesClick");
 		// iOS SUPPORT
-		Helper.LoadScene("SettingsTimes_iOS");
+		Helper.LoadScene(AppConfig.SCENE_SET_TIMES_IOS);
 	}
 
 	public void OnButtonSetDivideClick()
@@ -170,14 +170,14 @@ public class SceneSetMain : MonoBehaviour {
 		SaveOperationSelection();
 		Log.Msg("OnButtonSetDivideClick");
 		// iOS SUPPORT
-		Helper.LoadScene("SettingsDivide_iOS");
+		Helper.LoadScene(AppConfig.SCENE_SET_DIVIDE_IOS);
 	}
 
 	public void OnButtonSettingsClick()
 	{
 		SaveOperationSelection();
 		Log.Msg("OnButtonSettingsClick");
-		Helper.LoadScene("SettingsGeneral");
+		Helper.LoadScene(AppConfig.SCENE_SET_GENERAL);
 	}
 
 	public void OnButtonStartClick()
@@ -187,7 +187,7 @@ public class SceneSetMain : MonoBehaviour {
 		if (GetNrOfSelections() > 0)
 		{
 			Log.Msg("Start game");
-			Helper.LoadScene("MathGame");
+			Helper.LoadScene(AppConfig.SCENE_MATH_GAME);
 		}
 		else
 		{
@@ -209,13 +209,13 @@ public class SceneSetMain : MonoBehaviour {
 	{
 		// Tells the unlock scene to come back here instead of to the main menu.
 		AppSettings.unlock_scene_return_to_mainmenu = false;
-		Helper.LoadScene("MenuUnlock");
+		Helper.LoadScene(AppConfig.SCENE_MENU_UNLOCK);
 	}
 
 	public void OnExitClick()
 	{
 		// The save below runs in the same call, before any scene switch takes effect.
-		Helper.LoadScene("MenuMain");
+		Helper.LoadScene(AppConfig.SCENE_MENU_MAIN);
 		// Save operator selection
 		SaveOperationSelection();
 	}

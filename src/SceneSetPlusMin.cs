@@ -273,7 +273,7 @@ public class SceneSetPlusMin : MonoBehaviour {
 	public void ExitScene ()
 	{
 		SaveSettings();
-		Helper.LoadScene("SettingsMain1");
+		Helper.LoadScene(AppConfig.SCENE_SET_MAIN);
 	}
 
 	private void PlayButtonSound() 

@@ -147,7 +147,7 @@ public class SceneSetTimesDivide : MonoBehaviour {
 		
 		AppSettings.Save();
 
-		Helper.LoadScene("SettingsMain1");
+		Helper.LoadScene(AppConfig.SCENE_SET_MAIN);
 	}
 	
 	private void UpdateSelectionArray()

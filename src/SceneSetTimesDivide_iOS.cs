@@ -202,7 +202,7 @@ public class SceneSetTimesDivide_iOS : MonoBehaviour {
 		
 		AppSettings.Save();
 		
-		Helper.LoadScene("SettingsMain1");
+		Helper.LoadScene(AppConfig.SCENE_SET_MAIN);
 	}
 	
 	private void UpdateSelectionArray()

@@ -112,11 +112,11 @@ public class SceneStartup : MonoBehaviour {
 		// Load menu scene
 		if (AppConfig.Platform == 1)
 		{
-			Helper.LoadScene("Splash_iOS");
+			Helper.LoadScene(AppConfig.SCENE_SPLASH_IOS);
 		}
 		else
 		{
-			Helper.LoadScene("Splash");
+			Helper.LoadScene(AppConfig.SCENE_SPLASH);
 		}
 	}
 

@@ -56,7 +56,7 @@ public class Splash : MonoBehaviour {
         if (m_fTimePassed > m_fSplashTime)
         {
 			// Load main menu
-			Helper.LoadScene("MenuMain");
+			Helper.LoadScene(AppConfig.SCENE_MENU_MAIN);
         }
 	}
 

@@ -34,7 +34,7 @@ public class Splash_iOS : MonoBehaviour {
         if (m_fTimePassed > m_fSplashTime)
         {
 			// Load main menu
-			Helper.LoadScene("MenuMain");
+			Helper.LoadScene(AppConfig.SCENE_MENU_MAIN);
         }
 	}
 }
