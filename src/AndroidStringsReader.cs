@@ -45,7 +45,7 @@ public class AndroidStringsReader
 			LanguageGrid = new List<List<string>>();
 			LanguageCodes = new List<string>();
 
-			if(!FillGrid(BASE_PATH+"maths_languages"))
+			if(!FillGrid(BASE_PATH+AppConfig.APP_LANGUAGE_FILE))
 				return;
 			GetLanguageCodes();
 
@@ -237,7 +237,7 @@ public class AndroidStringsReader
 			}
 		}
 
-		Log.Msg_Error("There is no string with name: " + pName + ". Check the '" + BASE_PATH+"maths_languages'");
+		Log.Msg_Error("There is no string with name: " + pName + ". Check the '" + BASE_PATH+AppConfig.APP_LANGUAGE_FILE+"'");
 		return "<?????>";
 	}
 	

@@ -228,8 +228,8 @@ public static class AppConfig
 	public const int DEV_SCREEN_WIDTH = 1024;
 	public const int DEV_SCREEN_HEIGHT = 600;
 	/// <summary>
-	/// This is not 1024 / 600, which would be about 1.7067 only by coincidence of rounding; it is
-	/// kept as a fixed constant rather than computed from the two sizes.
+	/// The aspect ratio of the development screen, 1024 / 600; background images are scaled
+	/// against it.
 	/// </summary>
 	public const float DEV_SCREEN_ASPECT_RATIO = 1.7066667f;
 
@@ -440,12 +440,12 @@ public static class AppConfig
 			}
 			else if (GetDistributionPlatform() == AB_DISTR_PLATFORM_AMAZON)
 			{
-				sResult = String.Format("amzn://apps/android?p={0}", sPackageName);
+				sResult = String.Format(APP_LINK_AMAZON_FORMAT, sPackageName);
 			}
 		}
 		else if (Platform == AppConfig.PF_IOS)
 		{
-			sResult = String.Format("http://appstore.com/daltetecllp/{0}",
+			sResult = String.Format(APP_LINK_IOS_FORMAT,
 									sPackageName);
 		}
 		return (sResult);
@@ -463,7 +463,7 @@ public static class AppConfig
 			}
 			else if (GetDistributionPlatform() == AB_DISTR_PLATFORM_AMAZON)
 			{
-				sResult = String.Format("amzn://apps/android?p={0}", GetPackageName());
+				sResult = String.Format(SHARE_APP_LINK_AMAZON_FORMAT, GetPackageName());
 			}
 		}
 		else if (Platform == AppConfig.PF_IOS)

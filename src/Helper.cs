@@ -146,7 +146,7 @@ public static class Helper
         // factor is 0.78125, so the scale is 1 / 0.78125 = 1.28. An exact match leaves the scale
         // untouched.
         float fScreenAspect = (float)Screen.width / (float)Screen.height;
-        float fScreenAspectFactor = fScreenAspect / 1.7066667f;    //compensate screen aspect ratio
+        float fScreenAspectFactor = fScreenAspect / AppConfig.DEV_SCREEN_ASPECT_RATIO;    //compensate screen aspect ratio
 
         if (fScreenAspectFactor > 1.0f)
         {

@@ -197,7 +197,7 @@ public class SceneMathGame : MonoBehaviour
 		int count = 0;
 		int ntake = 0;
 		List<MathQuestion> arrToAdd = null;
-		if(needPuzzleType(0))
+		if(needPuzzleType(EXERCISE_TYPE_PLUS))
 		{
 			count ++;
 			// Only the last selected operation takes the remainder, so with 10 questions over 3
@@ -217,7 +217,7 @@ public class SceneMathGame : MonoBehaviour
 			}
 		}
 		
-		if(needPuzzleType(1))
+		if(needPuzzleType(EXERCISE_TYPE_MINUS))
 		{
 			count ++;
 			ntake = (nboperations == count) ? n+remainder : n;
@@ -232,7 +232,7 @@ public class SceneMathGame : MonoBehaviour
 			}
 		}
 
-		if(needPuzzleType(2))
+		if(needPuzzleType(EXERCISE_TYPE_TIMES))
 		{
 			count ++;
 			ntake = (nboperations == count) ? n+remainder : n;
@@ -256,7 +256,7 @@ public class SceneMathGame : MonoBehaviour
 			}
 		}
 		
-		if(needPuzzleType(3))
+		if(needPuzzleType(EXERCISE_TYPE_DIVIDE))
 		{
 			count ++;
 			ntake = (nboperations == count) ? n+remainder : n;

@@ -82,14 +82,14 @@ public class SceneMenuMain : MonoBehaviour {
 		// platforms
 		if (AppConfig.Platform == AppConfig.PF_ANDROID) {
 
-			if (AppConfig.GetDistributionPlatform().Equals("GooglePlay")) {
+			if (AppConfig.GetDistributionPlatform().Equals(AppConfig.AB_DISTR_PLATFORM_GOOGLE)) {
 				Log.Msg("Activate Google panel");
 				m_panelAndroidGoogle.gameObject.SetActive (true);
 				m_butBuy.gameObject.SetActive (! AppConfig.IsFullVersion());
 				m_Logo = m_ApeLogoGoogle;
 			}
 
-			if (AppConfig.GetDistributionPlatform().Equals("AmazonStore")) {
+			if (AppConfig.GetDistributionPlatform().Equals(AppConfig.AB_DISTR_PLATFORM_AMAZON)) {
 				Log.Msg ("Activate Amazon panel");
 				m_panelAndroidAmazon.gameObject.SetActive (true);
 				m_butBuy.gameObject.SetActive (! AppConfig.IsFullVersion());
@@ -177,7 +177,7 @@ public class SceneMenuMain : MonoBehaviour {
 
 		// update my ad
 		// see Prefab_9GoogleAppsText
-		if(AppConfig.GetDistributionPlatform ().Equals ("GooglePlay")) {
+		if(AppConfig.GetDistributionPlatform ().Equals (AppConfig.AB_DISTR_PLATFORM_GOOGLE)) {
 			UpdateMyAd(false);
 		}
 	}
@@ -310,16 +310,16 @@ public class SceneMenuMain : MonoBehaviour {
 		HideChildLockDialog ();
 		if (AppConfig.Platform == AppConfig.PF_ANDROID) {
 
-			if (AppConfig.GetDistributionPlatform().Equals("GooglePlay")) {
+			if (AppConfig.GetDistributionPlatform().Equals(AppConfig.AB_DISTR_PLATFORM_GOOGLE)) {
 				Application.OpenURL (AppConfig.GetStoreLinkForApp(AppConfig.GetPackageNameFull()));
 			}
-			else if (AppConfig.GetDistributionPlatform().Equals("AmazonStore")) {
+			else if (AppConfig.GetDistributionPlatform().Equals(AppConfig.AB_DISTR_PLATFORM_AMAZON)) {
 				Application.OpenURL (AppConfig.GetStoreLinkForApp(AppConfig.GetPackageNameFull()));
 			}
 		}
 		// iOS wants short name
 		else if (AppConfig.Platform == AppConfig.PF_IOS) {
-			string appname = "mathswithchimpyprimaryschoolarithmetic";
+			string appname = AppConfig.APP_NAME_FORMATTED_ITUNES_FULL;
 			Log.Msg ("iOS app name: " + appname);
 			Application.OpenURL (AppConfig.GetStoreLinkForApp(appname));
 		}
@@ -335,13 +335,13 @@ public class SceneMenuMain : MonoBehaviour {
 			
 			string appname = string.Empty;
 			if(AppConfig.IsLiteVersion()) {
-				appname = "mathswithchimpylite";
+				appname = AppConfig.APP_NAME_FORMATTED_ITUNES_LITE;
 			}
 			else if(AppConfig.IsFullVersion()) {
-				appname = "mathswithchimpyprimaryschoolarithmetic";
+				appname = AppConfig.APP_NAME_FORMATTED_ITUNES_FULL;
 			}
 			else if(AppConfig.IsFreeVersion()) {
-				appname = "mathswithchimpyfreeprimaryschoolarithmetic";
+				appname = AppConfig.APP_NAME_FORMATTED_ITUNES_FREE;
 			}
 			Application.OpenURL (AppConfig.GetStoreLinkForApp(appname));
 		}

@@ -44,16 +44,16 @@ public class SceneMenuUnlock : MonoBehaviour {
 		Helper.SetObjectVisible (m_goButUnlockMinus, true);
 
 		Helper.SetChildText (m_goLabCoins.gameObject, AppSettings.coins_collected.ToString (), true, true);
-		Helper.SetChildText (m_goLabMinusCoins.gameObject, 5.ToString (), true, true);
-		Helper.SetChildText (m_goLabDivideCoins.gameObject, 5.ToString (), true, true);        	
+		Helper.SetChildText (m_goLabMinusCoins.gameObject, AppConfig.UNLOCK_MINUS_COST.ToString (), true, true);
+		Helper.SetChildText (m_goLabDivideCoins.gameObject, AppConfig.UNLOCK_DIVIDE_COST.ToString (), true, true);        	
 	
 		// The button is enabled when coins equal the price, e.g. 5 coins make it green and
 		// clickable, 4 leave it red and disabled.
-		m_bButUnlockMinusEnabled = 5 <= AppSettings.coins_collected;
+		m_bButUnlockMinusEnabled = AppConfig.UNLOCK_MINUS_COST <= AppSettings.coins_collected;
 		m_goButUnlockMinus.GetComponent<Image> ().color = m_bButUnlockMinusEnabled ? m_ColorGreen : m_ColorRed;            
 		m_goButUnlockMinus.GetComponent<Button> ().interactable = m_bButUnlockMinusEnabled;
  
-		m_bButUnlockDivideEnabled = 5 <= AppSettings.coins_collected;
+		m_bButUnlockDivideEnabled = AppConfig.UNLOCK_DIVIDE_COST <= AppSettings.coins_collected;
 		m_goButUnlockDivide.GetComponent<Image> ().color = m_bButUnlockDivideEnabled ? m_ColorGreen : m_ColorRed;            
 		m_goButUnlockDivide.GetComponent<Button> ().interactable = m_bButUnlockDivideEnabled;
 
@@ -77,14 +77,14 @@ public class SceneMenuUnlock : MonoBehaviour {
     {
         // The button is only interactable with at least 5 coins, so this subtraction never goes
         // below zero from here.
-        AppSettings.coins_collected -= 5;
+        AppSettings.coins_collected -= AppConfig.UNLOCK_MINUS_COST;
         AppSettings.operation_minus_locked = false;
         Init();
     }
 
     public void OnUnlockDivideClick()
     {
-        AppSettings.coins_collected -= 5;
+        AppSettings.coins_collected -= AppConfig.UNLOCK_DIVIDE_COST;
         AppSettings.operation_divide_locked = false;
         Init();
     }

@@ -103,7 +103,7 @@ public class SceneSetPlusMin : MonoBehaviour {
 			// In the free edition the upper bound is held at 20, which incValue also enforces.
 			string sTrialInfo = string.Format("{0}:  0 .. {1}   {2}:  0 .. {3}", 
 			                                  sFreeVer, 
-			                                  20,
+			                                  AppConfig.TRIALORLITE_PLUS_MIN_MAX,
 			                                  sFullVer,
 			                                  AppSettings.PLUS_MINUS_UPPER_LIMIT);
 			// Right-to-left text goes through ArabicFixer after formatting, so the numbers are
@@ -256,7 +256,7 @@ public class SceneSetPlusMin : MonoBehaviour {
 		
 		if (AppConfig.IsLimitedVersion() == true)
 		{
-			if (iRetValue > 20)
+			if (iRetValue > AppConfig.TRIALORLITE_PLUS_MIN_MAX)
 			{
 				iRetValue = iOldValue;
 			}

@@ -48,7 +48,7 @@ public class SceneSetTimesDivide : MonoBehaviour {
 		int iButtons = 100;
 		if (AppConfig.IsLimitedVersion() == true)
 		{
-			iButtons = 6;
+			iButtons = AppConfig.TRIALORLITE_TIMES_DIV_MAX;
 		}
 
 		for (int i = 0; i < iButtons; i++)

@@ -56,7 +56,7 @@ public class SceneSetTimesDivide_iOS : MonoBehaviour {
 		if (AppConfig.IsLimitedVersion() == true)
 		{
 			// The free edition shows a single page of 6, and its next-page button stays hidden.
-			m_iPageSize = 6;
+			m_iPageSize = AppConfig.TRIALORLITE_TIMES_DIV_MAX;
 		}
 
 		for (int i = 0; i < m_iPageSize; i++)
@@ -91,7 +91,7 @@ public class SceneSetTimesDivide_iOS : MonoBehaviour {
 			string sFullVer = AndroidStringsReader.GetString("version_full", false);
 
 			string sTrialInfo = string.Format("{0}: {1} 1 .. {2} {3}    {4}: {5} {6} .. {7} {8}", 
-			                                  sFreeVer, m_sSign, m_sSign, 6,
+			                                  sFreeVer, m_sSign, m_sSign, AppConfig.TRIALORLITE_TIMES_DIV_MAX,
 			                                  sFullVer, m_sSign, "1", m_sSign, "100");
 			if (AndroidStringsReader.IsRight2Left == true)
 			{
@@ -145,7 +145,7 @@ public class SceneSetTimesDivide_iOS : MonoBehaviour {
 			PrefToggleButton button = gameButton.gameObject.GetComponent<PrefToggleButton>();
 
             // Tables above 6 are disabled in the free edition and show the buy sprite.
-            if (AppConfig.IsLimitedVersion() && iPage * m_iPageSize + i + 1 > 6)
+            if (AppConfig.IsLimitedVersion() && iPage * m_iPageSize + i + 1 > AppConfig.TRIALORLITE_TIMES_DIV_MAX)
 			{
 				button.SetState(EToggleState.EToggle_Disabled);
 			}
@@ -228,7 +228,7 @@ public class SceneSetTimesDivide_iOS : MonoBehaviour {
 		{
 			for (int i = 0; i < 100; i++)
 			{
-				if (AppConfig.IsLimitedVersion() == true && i == 6)
+				if (AppConfig.IsLimitedVersion() == true && i == AppConfig.TRIALORLITE_TIMES_DIV_MAX)
 				{
 					break;
 				}

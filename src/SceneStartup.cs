@@ -110,7 +110,7 @@ public class SceneStartup : MonoBehaviour {
 		AppSettings.Save();
 
 		// Load menu scene
-		if (AppConfig.Platform == 1)
+		if (AppConfig.Platform == AppConfig.PF_IOS)
 		{
 			Helper.LoadScene(AppConfig.SCENE_SPLASH_IOS);
 		}
@@ -122,7 +122,7 @@ public class SceneStartup : MonoBehaviour {
 
 	public void OnButtonEULAClick()
 	{
-		if (AppConfig.Platform == 1)
+		if (AppConfig.Platform == AppConfig.PF_IOS)
 		{
 			Application.OpenURL("http://www.mathapps.example/end-user-licence-agreements-apps/eula-ios/");
 		}

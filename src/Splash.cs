@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Shows the splash image for 2 seconds and starts the ad services on platform 0 only.
+/// Shows the splash image for 2 seconds and starts the ad services on Android only.
 /// </summary>
 public class Splash : MonoBehaviour {
 
@@ -20,7 +20,7 @@ public class Splash : MonoBehaviour {
 	void Start () 
     {
 		// Set splash time
-		m_fSplashTime = 2.0f;
+		m_fSplashTime = AppConfig.SPLASH_TIME;
 		m_fTimePassed = 0.0f;
 
 		// Try to load background image
@@ -29,7 +29,7 @@ public class Splash : MonoBehaviour {
 		if (AppConfig.MustShowAdmobAds() == true)
 		{
 			Debug.Log("Must show Admob Ads");
-			if(AppConfig.Platform == 0)
+			if(AppConfig.Platform == AppConfig.PF_ANDROID)
 			{
 				string[] arrAdUnits = AppConfig.GetAdmobAdUnitIDs();
 				Helper.InitAdmobAds(arrAdUnits[0], arrAdUnits[1], AppConfig.ADMOB_COPPA_ON);
@@ -39,7 +39,7 @@ public class Splash : MonoBehaviour {
 		if (AppConfig.MustShowUnityAds() == true)
 		{
 			Debug.Log("Must show Unity ads");
-			if(AppConfig.Platform == 0)
+			if(AppConfig.Platform == AppConfig.PF_ANDROID)
 			{
 				Helper.InitUnityAds(AppConfig.GetUnityAdsID(), AppConfig.UNITYADS_TIME_BETWEEN_ADS);
 			}

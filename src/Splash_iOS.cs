@@ -14,7 +14,7 @@ public class Splash_iOS : MonoBehaviour {
 	void Awake()
 	{
 		// Set splash time
-		m_fSplashTime = 5.0f;
+		m_fSplashTime = AppConfig.SPLASH_TIME_IOS;
 		m_fTimePassed = 0.0f;
 		
 		// Try to load background image
