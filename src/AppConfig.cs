@@ -319,8 +319,7 @@ public static class AppConfig
 
 	public static string GetPackageName()
 	{
-		string result = AppParameters.Get.bundleIdentifier;
-		return result;
+		return AppParameters.Get.bundleIdentifier;
 	}
 
 	public static string GetAppName()
@@ -523,8 +522,7 @@ public static class AppConfig
 	/// <returns>The public key full version.</returns>
 	public static string GetPublicKeyFullVersion()
 	{
-		string result = GOOGLE_PUBLIC_KEY;
-		return result;
+		return GOOGLE_PUBLIC_KEY;
 	}
 
 	public static bool IsFreeVersion()
@@ -664,10 +662,10 @@ public static class AppConfig
 			// Pixels divided by dots per inch give inches per axis; the diagonal follows from
 			// Pythagoras. Example: 1200 x 1920 pixels at 240 DPI gives 5 x 8 inches and a diagonal
 			// of about 9.43 inches.
-			double gameWidthInches = (double)Screen.width / (double)DisplayMetricsAndroid.XDPI;
-			double gameHeightInches = (double)Screen.height / (double)DisplayMetricsAndroid.YDPI;
-			double widthInchesSquare = System.Math.Pow(gameWidthInches, (double)2f);
-			double heightInchesSquare = System.Math.Pow(gameHeightInches, (double)2f);
+			double gameWidthInches = (double)Screen.width / DisplayMetricsAndroid.XDPI;
+			double gameHeightInches = (double)Screen.height / DisplayMetricsAndroid.YDPI;
+			double widthInchesSquare = System.Math.Pow(gameWidthInches, 2);
+			double heightInchesSquare = System.Math.Pow(gameHeightInches, 2);
 
 			dScreenSizeInches = System.Math.Sqrt(widthInchesSquare + heightInchesSquare);
 

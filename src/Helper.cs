@@ -14,8 +14,7 @@ public static class Helper
     {
         // Seeded from the current millisecond, so two calls within the same millisecond give the
         // same order.
-        int millis = DateTime.Now.Millisecond;
-        System.Random rng = new System.Random(millis);
+        System.Random rng = new System.Random(DateTime.Now.Millisecond);
 
         int n = list.Count;
         while (n > 1)
@@ -53,9 +52,7 @@ public static class Helper
     public static AudioClip LoadAudioClipFromFile(string sPath, string sFileName)
     {
         Log.Msg("LoadAudioClipFromFile path: " + sPath + sFileName);
-        AudioClip audioClip = Resources.Load<AudioClip>(sPath + sFileName);
-
-        return audioClip;
+        return Resources.Load<AudioClip>(sPath + sFileName);
     }
 
     /// <summary>
@@ -96,12 +93,9 @@ public static class Helper
 
     public static string GetChildText(GameObject obj)
     {
-        string sOut = null;
         Text objText = obj.GetComponentInChildren<Text>();
 
-        sOut = objText.text;
-
-        return sOut;
+        return objText.text;
     }
 
     public static bool LoadCompressedResourceImageToSprite(string sFilename, Image image)
@@ -145,7 +139,7 @@ public static class Helper
         // screen. At 1920x1080, 1.7778 / 1.7067 gives 1.0417, which becomes the scale. At 4:3 the
         // factor is 0.78125, so the scale is 1 / 0.78125 = 1.28. An exact match leaves the scale
         // untouched.
-        float fScreenAspect = (float)Screen.width / (float)Screen.height;
+        float fScreenAspect = (float)Screen.width / Screen.height;
         float fScreenAspectFactor = fScreenAspect / AppConfig.DEV_SCREEN_ASPECT_RATIO;    //compensate screen aspect ratio
 
         if (fScreenAspectFactor > 1.0f)

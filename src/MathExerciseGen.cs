@@ -132,8 +132,7 @@ public class MathExerciseGen
 
         for (int t = 0; t < arrSelection.Count; t++)
         {
-            List<MathQuestion> arrListMathQuestions = getTimesTable(arrSelection[t], AppSettings.times_divide_upper_limit, false);
-            arrListMathQuestionsCombined.AddRange(arrListMathQuestions);
+            arrListMathQuestionsCombined.AddRange(getTimesTable(arrSelection[t], AppSettings.times_divide_upper_limit, false));
         }
 
         return getCollectionOfSpecificSize(arrListMathQuestionsCombined, iQuestions, true);
@@ -145,8 +144,7 @@ public class MathExerciseGen
 
         for (int t = 0; t < arrSelection.Count; t++)
         {
-            List<MathQuestion> arrListMathQuestions = getDivideTable(arrSelection[t], AppSettings.times_divide_upper_limit, false);
-            arrListMathQuestionsCombined.AddRange(arrListMathQuestions);
+            arrListMathQuestionsCombined.AddRange(getDivideTable(arrSelection[t], AppSettings.times_divide_upper_limit, false));
         }
 
         return getCollectionOfSpecificSize(arrListMathQuestionsCombined, iQuestions, true);

@@ -110,7 +110,6 @@ public class PrefGameSelectionGrid : MonoBehaviour
     /// </summary>
     public void UpdateGridSizeAndPos(int iGridWidth, int iGridHeight)
     {
-        int iChildCount = this.gameObject.transform.childCount;
         float iSizeX    = (this.gameObject.GetComponent<GridLayoutGroup>().cellSize.x + this.gameObject.GetComponent<GridLayoutGroup>().spacing.x) * iGridWidth;
         float iSizeY    = (this.gameObject.GetComponent<GridLayoutGroup>().cellSize.y + this.gameObject.GetComponent<GridLayoutGroup>().spacing.y) * iGridHeight;
 

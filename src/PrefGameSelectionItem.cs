@@ -70,7 +70,7 @@ public class PrefGameSelectionItem : MonoBehaviour
     public void SetBackgroundColor(Color32 color)
     {
         // Color32 channels from 0 to 255 become 0 to 1, so 255 becomes 1.0.
-        GetComponent<Image>().color = (Color)color;
+        GetComponent<Image>().color = color;
         Debug.Log("Color: " + GetComponent<Image>().color.ToString());
     }
 

@@ -459,7 +459,7 @@ public class SceneMathGame : MonoBehaviour
 		if(m_iCorrectAnswers + m_iIncorrectAnswers > 0)
 		{
 			// The percentage is truncated, not rounded. For example, 7 correct out of 9 gives 77.
-			ipercentage = (int)(((float)m_iCorrectAnswers*100.0f)/(float)(m_iCorrectAnswers+m_iIncorrectAnswers));
+			ipercentage = (int)((m_iCorrectAnswers*100.0f)/(m_iCorrectAnswers+m_iIncorrectAnswers));
 		}
 		Helper.SetChildText(m_arrFinishedLabels[0], ipercentage.ToString() + "%", true, true);
 		Helper.SetChildText(m_arrFinishedLabels[1], m_iCorrectAnswers.ToString() + " / " + m_arrQuestions.Count.ToString(), true, true);
@@ -468,7 +468,7 @@ public class SceneMathGame : MonoBehaviour
 
 		// One star per full 20 percent: 77 gives 3 stars, 100 gives 5. Images beyond that count
 		// get the empty sprite.
-		int nstars = (int)(ipercentage / 20);
+		int nstars = ipercentage / 20;
 		for(int i=0; i < m_arrFinishedApes.Length; i++)
 		{
 			if(i < nstars)

@@ -447,7 +447,6 @@ public class SceneMenuMain : MonoBehaviour {
 					}
 
 					m_imageMyAd.texture = t;
-					t = null;
 
 					m_fTimeUsed = 0;
 

@@ -53,7 +53,7 @@ public class SceneSetTimesDivide : MonoBehaviour {
 
 		for (int i = 0; i < iButtons; i++)
 		{
-			GameObject gameButton = (GameObject)Instantiate(m_PrefabButton);
+			GameObject gameButton = Instantiate(m_PrefabButton);
 			if(gameButton == null)
 			{
 				Log.Msg("button is null");

@@ -61,7 +61,7 @@ public class SceneSetTimesDivide_iOS : MonoBehaviour {
 
 		for (int i = 0; i < m_iPageSize; i++)
 		{
-			GameObject gameButton = (GameObject)Instantiate(m_PrefabButton);
+			GameObject gameButton = Instantiate(m_PrefabButton);
 			if(gameButton == null)
 			{
 				Log.Msg("button is null");
