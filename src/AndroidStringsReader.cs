@@ -145,19 +145,19 @@ public class AndroidStringsReader
 	{
 		try
 		{
-			List<string> langauges = new List<string>();
+			List<string> row = new List<string>();
 			using (CsvFile.CsvFileReader reader = new CsvFile.CsvFileReader(filename, CsvFile.EmptyLineBehavior.NoColumns))
 			{
-				while (reader.ReadRow(langauges))
+				while (reader.ReadRow(row))
 				{
 					// A blank line reads as a row with no columns and is not stored.
-					if (langauges.Count == 0)
+					if (row.Count == 0)
 						continue;
-					DataGrid.Add(langauges);
+					DataGrid.Add(row);
 					
 					// Each row needs its own list; DataGrid keeps the reference, so reusing one
 					// list would make every row the same.
-					langauges = new List<string>();
+					row = new List<string>();
 				}
 			}
 

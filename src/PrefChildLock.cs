@@ -13,9 +13,9 @@ public class PrefChildLock : MonoBehaviour
     /// <summary>
     /// Forwards to the timed button, which sends this function when the press is held long enough.
     /// </summary>
-    public void SetMessageReceiverChildLockContinue(GameObject goMessageReceiverChildLockContinue, string sFunctionChiledLockContinue)
+    public void SetMessageReceiverChildLockContinue(GameObject goMessageReceiverChildLockContinue, string sFunctionChildLockContinue)
     {
-        GetComponentInChildren<PrefTimedButton>().SetMessageReceiverChildLockContinue( goMessageReceiverChildLockContinue, sFunctionChiledLockContinue );
+        GetComponentInChildren<PrefTimedButton>().SetMessageReceiverChildLockContinue( goMessageReceiverChildLockContinue, sFunctionChildLockContinue );
     }
 
     public void SetMessageReceiverChildLockFailed(GameObject goMessageReceiverChildLockFailed, string sFunctionChildLockFailed)

@@ -10,9 +10,9 @@ public class PrefChildLockLT : MonoBehaviour
         GetComponentInChildren<PrefTimedButton>().SetTimeToPress(m_TimeToPress);
     }
 
-    public void SetMessageReceiverChildLockContinue(GameObject goMessageReceiverChildLockContinue, string sFunctionChiledLockContinue)
+    public void SetMessageReceiverChildLockContinue(GameObject goMessageReceiverChildLockContinue, string sFunctionChildLockContinue)
     {
-        GetComponentInChildren<PrefTimedButton>().SetMessageReceiverChildLockContinue(goMessageReceiverChildLockContinue, sFunctionChiledLockContinue);
+        GetComponentInChildren<PrefTimedButton>().SetMessageReceiverChildLockContinue(goMessageReceiverChildLockContinue, sFunctionChildLockContinue);
     }
 
     public void SetMessageReceiverChildLockFailed(GameObject goMessageReceiverChildLockFailed, string sFunctionChildLockFailed)

@@ -40,12 +40,12 @@ public class PrefChildLockMulti : MonoBehaviour
         return arrColors[m_iSelectedButton];
     }
 
-    public void SetMessageReceiverChildLockContinue(GameObject goMessageReceiverChildLockContinue, string sFunctionChiledLockContinue)
+    public void SetMessageReceiverChildLockContinue(GameObject goMessageReceiverChildLockContinue, string sFunctionChildLockContinue)
     {
         // Every button gets the continue receiver, but only the selected one can reach it.
         for( int i = 0; i < 3; ++i )
         {
-            m_arrButtons[i].GetComponent<PrefTimedButton>().SetMessageReceiverChildLockContinue(goMessageReceiverChildLockContinue, sFunctionChiledLockContinue);
+            m_arrButtons[i].GetComponent<PrefTimedButton>().SetMessageReceiverChildLockContinue(goMessageReceiverChildLockContinue, sFunctionChildLockContinue);
             m_arrButtons[i].GetComponent<PrefTimedButton>().SetMustFail(i != m_iSelectedButton);
         }
     }

@@ -110,10 +110,10 @@ public class PrefGameSelectionGrid : MonoBehaviour
     /// </summary>
     public void UpdateGridSizeAndPos(int iGridWidth, int iGridHeight)
     {
-        float iSizeX    = (this.gameObject.GetComponent<GridLayoutGroup>().cellSize.x + this.gameObject.GetComponent<GridLayoutGroup>().spacing.x) * iGridWidth;
-        float iSizeY    = (this.gameObject.GetComponent<GridLayoutGroup>().cellSize.y + this.gameObject.GetComponent<GridLayoutGroup>().spacing.y) * iGridHeight;
+        float fSizeX    = (this.gameObject.GetComponent<GridLayoutGroup>().cellSize.x + this.gameObject.GetComponent<GridLayoutGroup>().spacing.x) * iGridWidth;
+        float fSizeY    = (this.gameObject.GetComponent<GridLayoutGroup>().cellSize.y + this.gameObject.GetComponent<GridLayoutGroup>().spacing.y) * iGridHeight;
 
-        this.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(iSizeX, iSizeY);
+        this.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(fSizeX, fSizeY);
     }
 
     public GameObject m_PrefabItem;

@@ -15,7 +15,7 @@ public class PrefTimedButton : MonoBehaviour, IPointerExitHandler, IPointerDownH
 	// Update is called once per frame
 	void Update ()
     {
-        if(m_bPoniterDown)
+        if(m_bPointerDown)
         {
             m_fTimePassed += Time.deltaTime;
             // Strictly greater: at 60 fps a 3 s hold needs roughly 180 frames.
@@ -64,7 +64,7 @@ public class PrefTimedButton : MonoBehaviour, IPointerExitHandler, IPointerDownH
         }
         else
         {
-            m_bPoniterDown  = true;
+            m_bPointerDown  = true;
         }
     }
 
@@ -74,7 +74,7 @@ public class PrefTimedButton : MonoBehaviour, IPointerExitHandler, IPointerDownH
     /// </summary>
     public void OnPointerUp(PointerEventData eventData)
     {
-        if(m_bPoniterDown)
+        if(m_bPointerDown)
         {
             Reset();
             m_goForMessageFailed.SendMessage(m_sReceiverFunctionFailed);
@@ -84,7 +84,7 @@ public class PrefTimedButton : MonoBehaviour, IPointerExitHandler, IPointerDownH
     public void OnPointerExit(PointerEventData eventData)
     {
         // Leaving the button counts as failure only while it is held.
-        if(m_bPoniterDown)
+        if(m_bPointerDown)
         {
             Reset();
             m_goForMessageFailed.SendMessage(m_sReceiverFunctionFailed);
@@ -96,7 +96,7 @@ public class PrefTimedButton : MonoBehaviour, IPointerExitHandler, IPointerDownH
     /// </summary>
     void Reset()
     {
-        m_bPoniterDown = false;
+        m_bPointerDown = false;
         m_fTimePassed = 0;
     }
 
@@ -104,7 +104,7 @@ public class PrefTimedButton : MonoBehaviour, IPointerExitHandler, IPointerDownH
     public float m_fTimeToPress = 3f;
     float m_fTimePassed = 0.0f;
 
-    bool m_bPoniterDown = false;
+    bool m_bPointerDown = false;
     GameObject m_goForMessageContinue;
     string m_sReceiverFunctionContinue;
     GameObject m_goForMessageFailed;

@@ -373,7 +373,7 @@ public class SceneMenuMain : MonoBehaviour {
 
 
 	// show child lock multi
-	public void ShowChildLockMultiDialog(GameObject goMessageReceiver, string sFunctionContinue, string sFuntionFailed, string sFunctionClose) {
+	public void ShowChildLockMultiDialog(GameObject goMessageReceiver, string sFunctionContinue, string sFunctionFailed, string sFunctionClose) {
 		
 		Helper.SetObjectVisible (m_goChildLockMulti, true);
 		string numberpressed = m_goChildLockMulti.GetComponent<PrefChildLockMulti> ().InitAndRandomize ();
@@ -383,7 +383,7 @@ public class SceneMenuMain : MonoBehaviour {
 		// message sent for success
 		m_goChildLockMulti.GetComponent<PrefChildLockMulti> ().SetMessageReceiverChildLockContinue (goMessageReceiver, sFunctionContinue);
 		// message sent for failure
-		m_goChildLockMulti.GetComponent<PrefChildLockMulti> ().SetMessageReceiverChildLockFailed (goMessageReceiver, sFuntionFailed);
+		m_goChildLockMulti.GetComponent<PrefChildLockMulti> ().SetMessageReceiverChildLockFailed (goMessageReceiver, sFunctionFailed);
 		// message sent for close
 		m_goChildLockMulti.GetComponent<PrefChildLockMulti> ().SetMessageReceiverChildLockClose (goMessageReceiver, sFunctionClose);
 	}
@@ -394,7 +394,7 @@ public class SceneMenuMain : MonoBehaviour {
 
 
 	// show childlock, action to be performed after X seconds pressure on lock	
-	public void ShowChildLockDialogLT(GameObject goMessageReceiver, string sFunctionContinue, string sFuntionFailed, string sFunctionClose) {
+	public void ShowChildLockDialogLT(GameObject goMessageReceiver, string sFunctionContinue, string sFunctionFailed, string sFunctionClose) {
 
 		Helper.SetObjectVisible (m_goChildLock, true);
 		string seconds = AndroidStringsReader.GetString ("seconds", false); // not uppercase
@@ -408,7 +408,7 @@ public class SceneMenuMain : MonoBehaviour {
 		// message sent for success
 		m_goChildLock.GetComponent<PrefChildLockLT> ().SetMessageReceiverChildLockContinue (goMessageReceiver, sFunctionContinue);
 		// message sent for failure
-		m_goChildLock.GetComponent<PrefChildLockLT> ().SetMessageReceiverChildLockFailed (goMessageReceiver, sFuntionFailed);
+		m_goChildLock.GetComponent<PrefChildLockLT> ().SetMessageReceiverChildLockFailed (goMessageReceiver, sFunctionFailed);
 		// message sent for close
 		m_goChildLock.GetComponent<PrefChildLockLT> ().SetMessageReceiverChildLockClose (goMessageReceiver, sFunctionClose);
 	}

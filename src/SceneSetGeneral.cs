@@ -168,8 +168,8 @@ public class SceneSetGeneral : MonoBehaviour {
 		PlayButtonSound ();
 		AppSettings.questions_per_test += 5;
 		
-		int questions_per_test = AppConfig.IsFullVersion() ? AppSettings.QUESTIONS_PER_TEST_LIMIT_FULL : AppSettings.QUESTIONS_PER_TEST_LIMIT_FREE;
-		if (AppSettings.questions_per_test > questions_per_test) {
+		int questions_limit = AppConfig.IsFullVersion() ? AppSettings.QUESTIONS_PER_TEST_LIMIT_FULL : AppSettings.QUESTIONS_PER_TEST_LIMIT_FREE;
+		if (AppSettings.questions_per_test > questions_limit) {
 			AppSettings.questions_per_test = AppSettings.INIT_QUESTIONS_PER_TEST;
 		}
 		

@@ -128,21 +128,21 @@ public class SceneSetPlusMin : MonoBehaviour {
 		Helper.SetChildText(m_labUpperLimit, sUpperLimit, false, false);
 		Helper.SetChildText(m_labLowerLimit,  sLowerLimit, false, false);
 
-		string sText2;
+		string sSample;
 		if (m_bPlusSettings == true)
 		{
-			sText2 = string.Format("A + B = {0} .. {1}", 
+			sSample = string.Format("A + B = {0} .. {1}", 
 			                       m_iLowerLimit,
 			                       m_iUpperLimit);
 		}
 		else
 		{
-			sText2 = string.Format("{0} .. {1} - B = C", 
+			sSample = string.Format("{0} .. {1} - B = C", 
 			                       m_iLowerLimit,
 			                       m_iUpperLimit);
 		}
 
-		Helper.SetChildText(m_labSample, sText2, false, false);
+		Helper.SetChildText(m_labSample, sSample, false, false);
 	}
 
 	public void OnUpperLimitUpClick()
